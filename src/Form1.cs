@@ -27,7 +27,7 @@ namespace odbc2app
 		private System.ComponentModel.Container components = null;
 		private bool TrialMode = true;
 		/// <summary>
-		/// This is compared with the zero-based ColumnOrdinal in the schema loop.
+		/// How many columns trial mode processes: zero-based ColumnOrdinal 0 to MaxTrialColumns-1.
 		/// </summary>
 		private int MaxTrialColumns = 25;
 
@@ -360,8 +360,8 @@ namespace odbc2app
 						foreach (DataRow th_row in th_schemaTable.Rows)
 						{
 							// ColumnOrdinal counts from zero. With the limit at 25, ordinals 0
-							// through 25 are processed and higher ones are skipped.
-							if (TrialMode && Convert.ToInt16(th_row["ColumnOrdinal"])>MaxTrialColumns)
+							// through 24 are processed and higher ones are skipped.
+							if (TrialMode && Convert.ToInt16(th_row["ColumnOrdinal"])>=MaxTrialColumns)
 							{
 								// The limit message is shown once per run, however many columns
 								// exceed the limit.
@@ -570,9 +570,9 @@ namespace odbc2app
 						cls_loadCols+="\t\t}\n";
 						cls_loadCols+="\t\treturn aworkstr;\n";
 						cls_loadCols+="\t}\n";
-						// Unlike the header, every value in a row is followed by a comma,
-						// including the last one. Values are not quoted. Each call consumes one
-						// row from the reader.
+						// As in the header, values are separated by commas with none after the
+						// last one. Values are not quoted. Each call consumes one row from the
+						// reader.
 						cls_loadCols+="\tpublic string GetQueryCSVrow()\n";
 						cls_loadCols+="\t{\n";
 						cls_loadCols+="\t\tstring aworkstr = \"\";\n";
@@ -581,7 +581,7 @@ namespace odbc2app
 						cls_loadCols+="\t\t{\n";
 						cls_loadCols+="\t\t\tfor (int i=0;i<_odbcReader.FieldCount;i++)\n";
 						cls_loadCols+="\t\t\t{\n";
-						cls_loadCols+="\t\t\t\taworkstr += _odbcReader.GetValue(i).ToString() + \",\";\n";
+						cls_loadCols+="\t\t\t\taworkstr += _odbcReader.GetValue(i).ToString() + (((i+1)<_odbcReader.FieldCount) ? \",\" : \"\");\n";
 						cls_loadCols+="\t\t\t}\n";
 						cls_loadCols+="\t\t\tlasterror=\"\";\n";
 						cls_loadCols+="\t\t}\n";
