@@ -1,11 +1,14 @@
 #!/usr/bin/env bash
 # Stand-in setup for the program's data source: installs Mono, Xvfb, unixODBC, psqlODBC and
 # PostgreSQL from Debian, starts the cluster, loads the sample database shop from shop.sql and
-# registers the DSN SHOP (odbc.ini). Safe to run again; run it as root.
+# registers the DSN SHOP (odbc.ini). For the generated project it installs openbox (a window
+# manager) and, as a stand-in printer, CUPS with the CUPS-PDF queue PDF as the default.
+# Safe to run again; run it as root.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 export DEBIAN_FRONTEND=noninteractive
-pkgs="mono-devel xvfb xauth unixodbc odbc-postgresql postgresql"
+pkgs="mono-devel xvfb xauth unixodbc odbc-postgresql postgresql openbox"
+pkgs="$pkgs cups cups-client printer-driver-cups-pdf"
 if ! dpkg -s $pkgs >/dev/null 2>&1; then
   apt-get update
   apt-get install -y --no-install-recommends $pkgs
@@ -20,3 +23,7 @@ as_pg psql -qtAc "select 1 from pg_database where datname='shop'" | grep -q 1 ||
   as_pg createdb -O shop shop
 PGPASSWORD=shop psql -q -v ON_ERROR_STOP=1 -h localhost -U shop -d shop -f "$here/shop.sql"
 odbcinst -i -s -l -r < "$here/odbc.ini"
+cupsctl >/dev/null 2>&1 || cupsd
+lpstat -p PDF >/dev/null 2>&1 ||
+  lpadmin -p PDF -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -E
+lpoptions -d PDF >/dev/null
