@@ -77,9 +77,10 @@ namespace odbc2app
                         if (Result.Length > 0 && Result != new String(' ', 1024))
                         {
                             Description.Length = DescriptionLength;
-                            // Hashtable.Add throws on a duplicate key, so a DSN name returned
-                            // twice would abort the listing.
-                            _DSNs.Add(Result, Result + " (" + Description + ")");
+                            // A name returned twice (a user and a system DSN) is listed once,
+                            // with the first entry, which is the one a connection uses.
+                            if (!_DSNs.ContainsKey(Result))
+                                _DSNs.Add(Result, Result + " (" + Description + ")");
                         }
                     }
                 } while (ret == SQL_SUCCESS);

@@ -344,6 +344,7 @@ namespace odbc2app
 						catch (OdbcException Ex)
 						{
 							System.Windows.Forms.MessageBox.Show("Failed To Connect to Table! \nError:"+Ex,"Table Error");
+							Test.connection.Close();
 							textBox2.Focus();
 							return;
 						}

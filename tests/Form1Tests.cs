@@ -124,6 +124,20 @@ namespace odbc2app.Tests
 		public void DsnListingHoldsSampleSource()
 		{
 			Assert.Equal("SHOP (PostgreSQL Unicode)", new DSN().DSNs["SHOP"]);
+
+			// unixODBC returns a name twice when the user's odbc.ini defines it twice.
+			string ini = Path.GetTempFileName();
+			File.WriteAllText(ini, "[SHOP]\nDriver=PostgreSQL Unicode\n[SHOP]\nDriver=PostgreSQL Unicode\n");
+			Environment.SetEnvironmentVariable("ODBCINI", ini);
+			try
+			{
+				Assert.Equal("SHOP (PostgreSQL Unicode)", new DSN().DSNs["SHOP"]);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("ODBCINI", null);
+				File.Delete(ini);
+			}
 		}
 
 		[Fact]
