@@ -592,6 +592,8 @@ namespace odbc2app
 
 						cls_loadCols+="\tpublic void OpenDB()\n";
 						cls_loadCols+="\t{\n";
+						// The connection opened before is closed, and with it its open reader.
+						cls_loadCols+="\t\tif (_Connection!=null) _Connection.Close();\n";
 						cls_loadCols+="\t\t_Connection = new OdbcConnection(\"DSN="+dsn+"\");\n";
 						cls_loadCols+="\t\t_Connection.Open();\n";
 						cls_loadCols+="\t}\n";
@@ -980,8 +982,21 @@ namespace odbc2app
 						// re-enables it, and any new return must do the same.
 						file2.WriteLine("			Form1.ActiveForm.Enabled=false;");
 						// Each Execute opens a new connection into the shared static _Connection,
-						// which the update command also uses.
-						file2.WriteLine("			"+tableName.ToLower()+".OpenDB();");
+						// which the update command also uses. When it cannot be opened, the form is
+						// enabled again before the error is shown.
+						file2.WriteLine("			try");
+						file2.WriteLine("			{");
+						file2.WriteLine("				"+tableName.ToLower()+".OpenDB();");
+						file2.WriteLine("			}");
+						file2.WriteLine("			catch (Exception Ex)");
+						file2.WriteLine("			{");
+						file2.WriteLine("				"+tableName.ToLower()+".lasterror=Ex.ToString();");
+						file2.WriteLine("				button3.Enabled=false;");
+						file2.WriteLine("				button1.Enabled=false;");
+						file2.WriteLine("				Form1.ActiveForm.Enabled=true;");
+						file2.WriteLine("				MessageBox.Show(\"Error : \"+"+tableName.ToLower()+".lasterror,\"Database Error\");");
+						file2.WriteLine("				return;");
+						file2.WriteLine("			}");
 						file2.WriteLine("			"+tableName.ToLower()+".Query=textBoxSQL.Text; ");
 						file2.WriteLine("			if ("+tableName.ToLower()+".ReadSet())");
 						file2.WriteLine("			{");
@@ -1094,7 +1109,10 @@ namespace odbc2app
 							}
 						}
 
+						// The query's reader was closed above, so Next stays off until Execute
+						// runs the query again.
 						file2.WriteLine("			"+tableName.ToLower()+"._odbcReader = null;");
+						file2.WriteLine("			button3.Enabled=false;");
 						file2.WriteLine("			try");
 						file2.WriteLine("			{");
 						file2.WriteLine("				"+tableName.ToLower()+"._odbcReader = updateCommand.ExecuteReader();");

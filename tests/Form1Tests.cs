@@ -18,17 +18,13 @@ namespace odbc2app.Tests
 	{
 		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-		// Fills the DSN and table boxes, presses Create C# Project and returns the message boxes
-		// shown, each as caption and text; a timer closes each one.
-		static List<string[]> Create(string dsn, string table)
+		// Runs the action and returns the message boxes it shows, each as caption and text; a
+		// timer closes each one.
+		static List<string[]> Boxes(Action action)
 		{
 			var shown = new List<string[]>();
-			using (var form = new Form1())
 			using (var timer = new Timer { Interval = 50 })
 			{
-				form.Show();
-				((TextBox)typeof(Form1).GetField("textBox1", Private).GetValue(form)).Text = dsn;
-				((TextBox)typeof(Form1).GetField("textBox2", Private).GetValue(form)).Text = table;
 				timer.Tick += (s, e) =>
 				{
 					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
@@ -38,21 +34,75 @@ namespace odbc2app.Tests
 					}
 				};
 				timer.Start();
-				try
-				{
-					((Button)typeof(Form1).GetField("button4", Private).GetValue(form)).PerformClick();
-				}
-				catch (Win32Exception)
-				{
-					// Mono cannot hand the .csproj or its folder to a Windows shell.
-				}
+				action();
 			}
 			return shown;
+		}
+
+		static Control Field(Form form, string name)
+		{
+			return (Control)form.GetType().GetField(name, Private).GetValue(form);
+		}
+
+		// Fills the DSN and table boxes, presses Create C# Project and returns the message boxes
+		// shown.
+		static List<string[]> Create(string dsn, string table)
+		{
+			using (var form = new Form1())
+			{
+				form.Show();
+				Field(form, "textBox1").Text = dsn;
+				Field(form, "textBox2").Text = table;
+				return Boxes(() =>
+				{
+					try
+					{
+						((Button)Field(form, "button4")).PerformClick();
+					}
+					catch (Win32Exception)
+					{
+						// Mono cannot hand the .csproj or its folder to a Windows shell.
+					}
+				});
+			}
 		}
 
 		static string Folder(string dsn, string table)
 		{
 			return "c:\\odbc2app\\" + dsn + "\\" + table + "\\";
+		}
+
+		// Compiles the generated form with the data class, given as text so that a test can
+		// change it.
+		static Assembly Compile(string folder, string cls)
+		{
+			var options = new CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll" }) { GenerateInMemory = true };
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, cls, File.ReadAllText(folder + "Form1.cs"));
+			Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()));
+			return results.CompiledAssembly;
+		}
+
+		// Shows the generated form for SHOP/item and waits until the window manager makes it
+		// the active form, which its Execute needs.
+		static Form ShowGenerated(Func<string, string> changeClass)
+		{
+			Create("SHOP", "item");
+			string folder = Folder("SHOP", "ITEM");
+			var form = (Form)Activator.CreateInstance(Compile(folder, changeClass(File.ReadAllText(folder + "SHOP.ITEM.cs"))).GetType("ITEM.Form1"));
+			form.Show();
+			form.Activate();
+			for (int i = 0; i < 250 && Form.ActiveForm != form; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Field(form, "textBoxSQL").Text = "select * from item order by code";
+			return form;
+		}
+
+		static List<string[]> Click(Form form, string button)
+		{
+			return Boxes(() => ((Button)Field(form, button)).PerformClick());
 		}
 
 		static string[] Written()
@@ -89,11 +139,7 @@ namespace odbc2app.Tests
 				string folder = Folder("SHOP", "ITEM");
 				Assert.True(File.Exists(folder + "ITEM.csproj"));
 
-				var options = new CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll" }) { GenerateInMemory = true };
-				CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromFile(options, folder + "SHOP.ITEM.cs", folder + "Form1.cs");
-				Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()));
-
-				dynamic item = Activator.CreateInstance(results.CompiledAssembly.GetType("SHOP.ITEM"));
+				dynamic item = Activator.CreateInstance(Compile(folder, File.ReadAllText(folder + "SHOP.ITEM.cs")).GetType("SHOP.ITEM"));
 				item.OpenDB();
 				try
 				{
@@ -206,6 +252,65 @@ namespace odbc2app.Tests
 				Assert.Equal("\"UPDATE item SET name = ?,price = ?,qty = ?,added = ? WHERE  (code = ?) \"", update);
 				Assert.Contains("this.textBox1.Enabled = false;", form);
 				Assert.Single(Regex.Matches(form, "textBox\\d+\\.Enabled = false;"));
+			}
+			finally
+			{
+				RemoveWritten();
+			}
+		}
+
+		[Fact]
+		public void GeneratedFormBrowsesAndUpdates()
+		{
+			RemoveWritten();
+			try
+			{
+				using (Form form = ShowGenerated(cls => cls))
+				{
+					Assert.Empty(Click(form, "button5"));
+					Assert.Equal("Blue widget", Field(form, "textBox2").Text);
+					dynamic item = form.GetType().GetField("item", Private).GetValue(form);
+					var reader = item._odbcReader;
+					Assert.Empty(Click(form, "button3"));
+					Assert.Equal("Red gadget", Field(form, "textBox2").Text);
+
+					// Execute again closes the connection it opened before, and its reader.
+					Assert.Empty(Click(form, "button5"));
+					Assert.True(reader.IsClosed);
+
+					Field(form, "textBox2").Text = "Green widget";
+					Assert.Equal(new[] { new[] { "", "Update Complete!" } }, Click(form, "button1"));
+					try
+					{
+						// The update closed the query's rows, so Next waits for Execute.
+						Assert.False(Field(form, "button3").Enabled);
+						Assert.Empty(Click(form, "button5"));
+						Assert.Equal("Green widget", Field(form, "textBox2").Text);
+					}
+					finally
+					{
+						Field(form, "textBox2").Text = "Blue widget";
+						Click(form, "button1");
+					}
+				}
+			}
+			finally
+			{
+				RemoveWritten();
+			}
+		}
+
+		[Fact]
+		public void GeneratedFormExecuteReportsUnreachableDatabase()
+		{
+			RemoveWritten();
+			try
+			{
+				using (Form form = ShowGenerated(cls => cls.Replace("DSN=SHOP", "DSN=NOSUCHDSN")))
+				{
+					Assert.Equal("Database Error", Assert.Single(Click(form, "button5"))[0]);
+					Assert.True(form.Enabled);
+				}
 			}
 			finally
 			{
