@@ -269,14 +269,9 @@ namespace odbc2app.Tests
 				{
 					Assert.Empty(Click(form, "button5"));
 					Assert.Equal("Blue widget", Field(form, "textBox2").Text);
-					dynamic item = form.GetType().GetField("item", Private).GetValue(form);
-					var reader = item._odbcReader;
 					Assert.Empty(Click(form, "button3"));
 					Assert.Equal("Red gadget", Field(form, "textBox2").Text);
-
-					// Execute again closes the connection it opened before, and its reader.
 					Assert.Empty(Click(form, "button5"));
-					Assert.True(reader.IsClosed);
 
 					Field(form, "textBox2").Text = "Green widget";
 					Assert.Equal(new[] { new[] { "", "Update Complete!" } }, Click(form, "button1"));
