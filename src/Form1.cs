@@ -356,7 +356,7 @@ namespace odbc2app
 						string[] th_fields=new string[1024];//DataRow Label
 						string[] th_fields_noblanks=new string[1024];//col name
 						bool[] th_fields_key=new bool[1024];// is key
-						string[] th_fields_star=new string[1024];
+						string[] th_fields_type=new string[1024];
 						bool trial_mode_max_column_popup = false;
 						foreach (DataRow th_row in th_schemaTable.Rows)
 						{
@@ -417,14 +417,14 @@ namespace odbc2app
 									cls_loadCols+="\t\t}\n";
 								}
 
-								if (wrkdatatype=="System.String") th_fields_star[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="char";
+								if (wrkdatatype=="System.String") th_fields_type[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="char";
 								else if (wrkdatatype=="System.Decimal") 
 									if (th_row["NumericScale"].ToString()=="0")
-										th_fields_star[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="numeric";
+										th_fields_type[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="numeric";
 									else
-										th_fields_star[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="numeric";
-								else if (wrkdatatype=="System.DateTime") th_fields_star[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="datetime";
-								else th_fields_star[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="unknown";
+										th_fields_type[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="numeric";
+								else if (wrkdatatype=="System.DateTime") th_fields_type[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="datetime";
+								else th_fields_type[Convert.ToInt16(th_row["ColumnOrdinal"])+1]="unknown";
 
 								// The column name is pasted straight into a field name, a string
 								// literal and later into SQL. It must already be a valid C#
